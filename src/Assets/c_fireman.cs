@@ -19,8 +19,6 @@ public class c_fireman : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine("f_dellFire");
-        StartCoroutine("f_burn");
         aud_fire.Play();
 
         aud_fire.mute = false;
