@@ -130,13 +130,13 @@ namespace UnityEngine
             Input.b_escape = escape;
             frame++;
             time += deltaTime;
-            var live = Scripts().Where(b => b.enabled).ToList();
+            var live = Scripts().ToList();
             foreach (var b in live.Where(b => !b.b_awake))
             {
                 b.b_awake = true;
                 Call(b, "Awake");
             }
-            foreach (var b in live.Where(b => !b.b_started))
+            foreach (var b in live.Where(b => b.enabled && !b.b_started))
             {
                 b.b_started = true;
                 Call(b, "Start");
@@ -146,7 +146,7 @@ namespace UnityEngine
             if (Input.b_down && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out var hit, 500))
                 foreach (var b in hit.collider.gameObject.components.OfType<MonoBehaviour>().ToList())
                     Call(b, "OnMouseDown");
-            foreach (var i in ml_invokes.Where(i => time >= i.at - 1e-6).ToList())
+            foreach (var i in ml_invokes.Where(i => Due(i.at)).ToList())
             {
                 ml_invokes.Remove(i);
                 Call(i.owner, i.method);
@@ -154,10 +154,13 @@ namespace UnityEngine
             foreach (var a in objects.Select(o => o.GetComponent<Animator>()).Where(a => a).ToList())
                 FireEvents(a);
             ml_routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
-            foreach (var r in ml_routines.Where(r => frame >= r.frame && time >= r.at - 1e-6).ToList())
+            foreach (var r in ml_routines.Where(r => frame >= r.frame && Due(r.at)).ToList())
                 if (ml_routines.Contains(r))
                     Step(r);
         }
+
+        // what falls at that game time is due in the frame that reaches it
+        private static bool Due(double at) => time >= at - 1e-6;
 
         private static IEnumerable<MonoBehaviour> Scripts() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>());
@@ -166,7 +169,7 @@ namespace UnityEngine
         {
             if (!a.gameObject.activeInHierarchy)
                 a.ml_pending.Clear();
-            foreach (var e in a.ml_pending.Where(e => time >= e.at - 1e-6).ToList())
+            foreach (var e in a.ml_pending.Where(e => Due(e.at)).ToList())
             {
                 a.ml_pending.Remove(e);
                 foreach (var b in a.gameObject.components.OfType<MonoBehaviour>().ToList())
