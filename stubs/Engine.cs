@@ -24,6 +24,12 @@ namespace UnityEngine
         public void StartCoroutine(string methodName, object value)
         {
             var method = GetType().GetMethod(methodName, Engine.methods);
+            // as in Unity: a value for a coroutine that takes none starts nothing, with an error
+            if (value != null && method.GetParameters().Length == 0)
+            {
+                Engine.Show("error: " + methodName + " takes no value");
+                return;
+            }
             var routine = new Engine.Routine
             {
                 owner = this,
@@ -54,9 +60,10 @@ namespace UnityEngine
             md_events[key].Add((time, method));
         }
 
+        // a disabled animator plays nothing
         public void Play(string stateName)
         {
-            if (ml_pending.Exists(e => e.key == stateName))
+            if (!enabled || ml_pending.Exists(e => e.key == stateName))
                 return;
             ml_pending.RemoveAll(e => !md_bools.ContainsKey(e.key));
             state = stateName;
