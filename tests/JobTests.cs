@@ -261,9 +261,15 @@ public class JobTests
         Assert.Contains("aud_down: unmuted", screen);
         Assert.InRange(f_obj("ob_startPos").transform.position.y, 0.99f, 1.03f);
         Assert.False(f_obj("aud_fly").GetComponent<AudioSource>().mute);
+        // on every visit three different passengers sit in the three windows
         var pilot = f_obj("pilot").GetComponent<c_pilot>();
-        foreach (var passenger in new[] { pilot.player1, pilot.player2, pilot.player3 })
-            Assert.Contains(passenger.transform.position, Enumerable.Range(1, 3).Select(i => f_obj("ob_poinPlain" + i).transform.position));
+        var windows = Enumerable.Range(1, 3).Select(i => f_obj("ob_poinPlain" + i).transform.position).ToArray();
+        for (int visit = 0; visit < 10; visit++)
+        {
+            Assert.Equal(windows, new[] { pilot.player1, pilot.player2, pilot.player3 }.Select(p => p.transform.position));
+            foreach (var command in new[] { "escape", "wait 1", "tap pilot", "wait 2", "tap dog", "wait 2.5" })
+                c_player.f_command(command);
+        }
     }
 
     [Fact]
@@ -287,6 +293,13 @@ public class JobTests
         Assert.Equal(xray + 5.55, f_time(f_after(screen, "rengeSPRD: sprite rengDefault"), "anim_door: plays \"stop\""), 1);
         Assert.Equal("rengDefault", f_obj("rengeSPRD").GetComponent<SpriteRenderer>().sprite.name);
         Assert.False(mc_main.p_door);
+
+        // the screen animates again on the next X-ray
+        next = new StringWriter();
+        Engine.screen = next;
+        foreach (var command in new[] { "tap shtora", "tap knopka", "wait 1" })
+            c_player.f_command(command);
+        Assert.Contains("anim_screen: plays \"anim\"", next.ToString());
     }
 
     [Fact]
@@ -444,6 +457,8 @@ public class JobTests
         Assert.Equal(0.95f, f_obj("buttonPlay").transform.localScale.x, 3);
         c_player.f_command("wait 0.2");
         Assert.Equal(1, f_obj("buttonPlay").transform.localScale.x, 3);
+        c_player.f_command("wait 0.2");
+        Assert.Equal(0.95f, f_obj("buttonPlay").transform.localScale.x, 3);
     }
 
     [Theory]

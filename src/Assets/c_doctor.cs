@@ -66,6 +66,7 @@ public class c_doctor : MonoBehaviour
                 Invoke("f_xrayLoopAud", 1.6f);
                 
                 anim_buttonTable.Play("stop");
+                anim_screen.enabled = true;
                 anim_screen.Play("stop");
                 anim_doctor.Play("anim");
                 anim_buttonTable.Play("anim");

@@ -27,6 +27,6 @@ public class c_transforTapUniversal : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         ob_main.transform.localScale = temp;
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine("f_scale", 2f);
+        StartCoroutine("f_scale");
     }
 }

@@ -127,7 +127,8 @@ public class c_pilot : MonoBehaviour
         f_findPlayer1();
         f_findPlayer2();
         f_findPlayer3();
-        if (player1 != player2 != player3 != ob_palyerHead)
+        if (player1 != player2 && player1 != player3 && player2 != player3 &&
+            player1 != ob_palyerHead && player2 != ob_palyerHead && player3 != ob_palyerHead)
         {
             f_PlayerInPlaine1();
             f_PlayerInPlaine2();
@@ -135,9 +136,7 @@ public class c_pilot : MonoBehaviour
         }
         else
         {
-            f_findPlayer1();
-            f_findPlayer2();
-            f_findPlayer3();
+            f_findPlayers();
         }
     }
 
