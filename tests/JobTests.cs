@@ -25,6 +25,16 @@ public class JobTests
         return screen.ToString();
     }
 
+    // types more commands into the running example; what the screen showed meanwhile
+    static string f_type(params string[] commands)
+    {
+        var screen = new StringWriter();
+        Engine.screen = screen;
+        foreach (var command in commands)
+            c_player.f_command(command);
+        return screen.ToString();
+    }
+
     // from the first page into a profession's room, with that student as the player
     static string[] f_into(string profession, string student = "dog", params string[] commands) =>
         new[] { "tap buttonPlay", "wait 1.5", "tap " + profession, "wait 2", "tap " + student, "wait 2.5" }.Concat(commands).ToArray();
@@ -267,8 +277,7 @@ public class JobTests
         for (int visit = 0; visit < 10; visit++)
         {
             Assert.Equal(windows, new[] { pilot.player1, pilot.player2, pilot.player3 }.Select(p => p.transform.position));
-            foreach (var command in new[] { "escape", "wait 1", "tap pilot", "wait 2", "tap dog", "wait 2.5" })
-                c_player.f_command(command);
+            f_type("escape", "wait 1", "tap pilot", "wait 2", "tap dog", "wait 2.5");
         }
     }
 
@@ -281,11 +290,7 @@ public class JobTests
         Assert.DoesNotContain("aud_xrayOn", screen);
         Assert.Equal(f_obj("ob_palyerHead2").transform.position, mc_main.ob_PlayerHeadForDoctorRoom.transform.position);
 
-        var next = new StringWriter();
-        Engine.screen = next;
-        foreach (var command in new[] { "tap shtora", "tap knopka", "wait 6" })
-            c_player.f_command(command);
-        screen = next.ToString();
+        screen = f_type("tap shtora", "tap knopka", "wait 6");
         Assert.Contains("anim_door: plays \"anim\"", screen);
         Assert.Contains("aud_shirma: plays", screen);
         var xray = f_time(screen, "aud_xrayOn: plays");
@@ -295,11 +300,7 @@ public class JobTests
         Assert.False(mc_main.p_door);
 
         // the screen animates again on the next X-ray
-        next = new StringWriter();
-        Engine.screen = next;
-        foreach (var command in new[] { "tap shtora", "tap knopka", "wait 1" })
-            c_player.f_command(command);
-        Assert.Contains("anim_screen: plays \"anim\"", next.ToString());
+        Assert.Contains("anim_screen: plays \"anim\"", f_type("tap shtora", "tap knopka", "wait 1"));
     }
 
     [Fact]
@@ -316,11 +317,9 @@ public class JobTests
             Assert.Equal(new[] { tap >= 5, tap >= 6, tap >= 10, tap > 15 }, dirt.Select(d => !d.activeSelf));
         }
         Assert.Equal("raise a hand", wc.p_inBldng.GetComponent<Animator>().state);
-        var screen = new StringWriter();
-        Engine.screen = screen;
-        c_player.f_command("wait 6");
-        Assert.Contains("ob_cloud: plays \"rain\"", screen.ToString());
-        Assert.Contains("aud_rain: plays", screen.ToString());
+        var screen = f_type("wait 6");
+        Assert.Contains("ob_cloud: plays \"rain\"", screen);
+        Assert.Contains("aud_rain: plays", screen);
         Assert.All(dirt, d => Assert.True(d.activeSelf));
         Assert.Equal(wc.ob_poinInBldng.transform.position, wc.p_inBldng.transform.position);
         Assert.Equal(wc.ob_cloudStart.transform.position, wc.ob_cloud.transform.position);
@@ -361,13 +360,11 @@ public class JobTests
         Assert.Equal(-3, astr.ob_ufo.transform.position.y, 2);
         var turn = astr.ob_planet.transform.localRotation;
         screen = f_after(screen, "astronavt shown");
-        var next = new StringWriter();
-        Engine.screen = next;
-        c_player.f_command("wait 16");
+        var next = f_type("wait 16");
         Assert.Equal(astr.ob_pointRoketStart.transform.position, astr.ob_roket.transform.position);
         Assert.Equal(astr.ob_pointUfoStart.transform.position, astr.ob_ufo.transform.position);
         Assert.NotEqual(turn, astr.ob_planet.transform.localRotation);
-        Assert.Equal(15, f_time(next.ToString(), "ob_kometa: plays \"komMain\"") - f_time(screen, "ob_kometa: plays \"komMain\""), 1);
+        Assert.Equal(15, f_time(next, "ob_kometa: plays \"komMain\"") - f_time(screen, "ob_kometa: plays \"komMain\""), 1);
     }
 
     [Fact]
