@@ -20,9 +20,7 @@ public class JobTests
         Engine.screen = screen;
         UnityEngine.Random.p_random = new System.Random(1);
         mc_main = c_player.f_start();
-        foreach (var command in commands)
-            c_player.f_command(command);
-        return screen.ToString();
+        return screen.ToString() + f_type(commands);
     }
 
     // types more commands into the running example; what the screen showed meanwhile
