@@ -96,7 +96,6 @@ public class c_repairRoad : MonoBehaviour
     }
     void OnMouseDown()
     {
-        bool i = true;
         if (gameObject.name == "col" && !mc_scr.waterIsOff) //выключатель воды
         {
             mc_scr.waterIsOff = true;
@@ -107,7 +106,7 @@ public class c_repairRoad : MonoBehaviour
             StartCoroutine("f_waterOf");
             endGame = false;
         }
-        if (gameObject.name == "col2" && mc_scr.waterIsOff == i) //включатель воды
+        if (gameObject.name == "col2" && mc_scr.waterIsOff) //включатель воды
         {
             aud_water.mute = false;
 
