@@ -215,9 +215,8 @@ public class c_scoolroom : MonoBehaviour
         Invoke("f_muteTap", 0.5f);
         ob_gazel.GetComponent<Animator>().SetBool("speakOff", false);
         aud_prof.Play();
-        float temp = aud_prof.clip.length;
         ob_gazel.GetComponent<Animator>().Play("speak");
-        Invoke("f_gazelSpeakOf", temp);
+        Invoke("f_gazelSpeakOf", aud_prof.clip.length);
 
     }
     public void f_muteTap()
