@@ -104,7 +104,7 @@ public class c_doctor : MonoBehaviour
     }
     void f_spriteReng()
     {
-       anim_screen.enabled = false; ; 
+       anim_screen.enabled = false;
         int i = Random.Range(1 , 7);
         rengeSPRD.sprite = md_rengSptits[i];
         aud_xrayMake.Play();
