@@ -30,7 +30,7 @@ public class c_main : MonoBehaviour
    ob_pointStartPosHead, ob_PlayerHead, ob_PlayerHeadMainFolder, ob_PlayerHeadForDoctorRoom;
 
     public bool b_endOfscene, b_startPrefab = true, b_playrIsSelect, p_door, waterIsOff;
-    private int p_rr;
+    private int p_randomHead;
 
     public string p_SysLanguage;
 
@@ -129,8 +129,8 @@ public class c_main : MonoBehaviour
 
     private void f_payerHead2()
     {
-        this.p_rr = UnityEngine.Random.Range(1, 10);
-        if (this.p_rr == 1)
+        this.p_randomHead = UnityEngine.Random.Range(1, 10);
+        if (this.p_randomHead == 1)
         {
             if (this.ob_PlayerHeadForDoctorRoom == this.md_playerSpriteFace[me_playerTagName.cat] || this.ob_PlayerHead == this.md_playerSpriteFace[me_playerTagName.cat])
             {
@@ -141,7 +141,7 @@ public class c_main : MonoBehaviour
                 this.ob_PlayerHeadForDoctorRoom = this.md_playerSpriteFace[me_playerTagName.cat];
             }
         }
-        if (this.p_rr == 2)
+        if (this.p_randomHead == 2)
         {
             if (this.ob_PlayerHeadForDoctorRoom == this.md_playerSpriteFace[me_playerTagName.dog] || this.ob_PlayerHead == this.md_playerSpriteFace[me_playerTagName.dog])
             {
@@ -152,7 +152,7 @@ public class c_main : MonoBehaviour
                 this.ob_PlayerHeadForDoctorRoom = this.md_playerSpriteFace[me_playerTagName.dog];
             }
         }
-        if (this.p_rr == 3)
+        if (this.p_randomHead == 3)
         {
             if (this.ob_PlayerHeadForDoctorRoom == this.md_playerSpriteFace[me_playerTagName.enot] || this.ob_PlayerHead == this.md_playerSpriteFace[me_playerTagName.enot])
             {
@@ -163,7 +163,7 @@ public class c_main : MonoBehaviour
                 this.ob_PlayerHeadForDoctorRoom = this.md_playerSpriteFace[me_playerTagName.enot];
             }
         }
-        if (this.p_rr == 4)
+        if (this.p_randomHead == 4)
         {
             if (this.ob_PlayerHeadForDoctorRoom == this.md_playerSpriteFace[me_playerTagName.geraf] || this.ob_PlayerHead == this.md_playerSpriteFace[me_playerTagName.geraf])
             {
@@ -174,7 +174,7 @@ public class c_main : MonoBehaviour
                 this.ob_PlayerHeadForDoctorRoom = this.md_playerSpriteFace[me_playerTagName.geraf];
             }
         }
-        if (this.p_rr == 5)
+        if (this.p_randomHead == 5)
         {
             if (this.ob_PlayerHeadForDoctorRoom == this.md_playerSpriteFace[me_playerTagName.hippo] || this.ob_PlayerHead == this.md_playerSpriteFace[me_playerTagName.hippo])
             {
@@ -185,7 +185,7 @@ public class c_main : MonoBehaviour
                 this.ob_PlayerHeadForDoctorRoom = md_playerSpriteFace[me_playerTagName.hippo];
             }
         }
-        if (this.p_rr == 6)
+        if (this.p_randomHead == 6)
         {
             if (this.ob_PlayerHeadForDoctorRoom == this.md_playerSpriteFace[me_playerTagName.pig] || this.ob_PlayerHead == this.md_playerSpriteFace[me_playerTagName.pig])
             {
